@@ -1,0 +1,85 @@
+using System.Collections.ObjectModel;
+
+using Solribex.Apresentacao.Graficos.MapaShape;
+using Solribex.Apresentacao.Graficos.MapaShape.Layers.KDTree;
+using Solribex.Maquina.Cadastro.DominioOperacao.Mensagens.TelemetriasContinua;
+
+using Solribex.Mathematics.Model.Geographic;
+
+namespace Solribex.Maquina.Cadastro.Mapas.MapaShape;
+
+public partial class MapaComponentMaquina
+{
+    /// <summary>
+    /// Polygon layer: each reading holds one polygon per section, with a matching status flag and
+    /// sensor set.
+    /// </summary>
+    public void CriarOuReemplazarTelemetriaContinua(ColecaoTelemetriaContinua colecaoTelemetriaContinua)
+    {
+        if (colecaoTelemetriaContinua?.Telemetrias is null) return;
+
+        Collection<GeoPolygon2D[]> telemetrias = new([.. colecaoTelemetriaContinua.Telemetrias
+            .Select(t => t.Secoes.Select(y => y.Geometria).ToArray())]);
+
+        // Every section of a reading gets the same averages from MediaSensoresSecao, so values
+        // differ per reading and not per section.
+        Collection<Sensors[]> value = new([.. colecaoTelemetriaContinua.Telemetrias
+            .Select(x => x.Secoes.Select(_ => new Sensors(x.MediaSensoresSecao.Select(z => z.Valor))).ToArray())]);
+
+        Collection<bool[]> status = new([.. colecaoTelemetriaContinua.Telemetrias
+            .Select(x => x.Secoes.Select(y => y.Status).ToArray())]);
+
+        if (telemetrias.Count > 0)
+        {
+            // A first reading with no sections skips setting the reference position, and drawing
+            // still goes ahead.
+            if (telemetrias[0].Length != 0)
+            {
+                UpdateReferencePositionIfNull(telemetrias[0][0].GeoPolyLine2D.Points[0]);
+
+                if (CurrentReferencePosition == null) return;
+            }
+        }
+
+        int indiceSensorSelecionado = 0;
+        // Checking that every section has a sensor value keeps First() below from throwing.
+        if (colecaoTelemetriaContinua.Telemetrias.Any()
+            && colecaoTelemetriaContinua.Telemetrias[0].Secoes.All(x => x.ColecaoValorSensor.Any()))
+        {
+            // Unlike the other layers, the index found is that of the section whose first sensor
+            // matches, not a sensor position.
+            var lista = colecaoTelemetriaContinua.Telemetrias[0].Secoes
+                .Select((a, i) => Tuple.Create(a.ColecaoValorSensor.First(), i));
+
+            foreach (var item in lista)
+            {
+                if (item.Item1.IdentidadeSensor != colecaoTelemetriaContinua.IdentidadeSensor) continue;
+
+                indiceSensorSelecionado = item.Item2;
+                break;
+            }
+        }
+
+        int indDispositivoAplicando = IndexTelemetriaContinuaDictionary.GetValueOrDefault(colecaoTelemetriaContinua.Identidade, -1);
+
+        LayerPrimitiveKdTree.CriarLayerTelemetriaPolygonosKdTree
+        (
+            telemetrias, value, status,
+            colecaoTelemetriaContinua.Visivel,
+            indiceSensorSelecionado,
+            colecaoTelemetriaContinua.Legenda,
+            indDispositivoAplicando
+        );
+
+        // New layers are registered at Count - 1 of the polygon layer list.
+        if (indDispositivoAplicando < 0)
+        {
+            IndexTelemetriaContinuaDictionary
+            .Add(
+                colecaoTelemetriaContinua.Identidade,
+                LayerPrimitiveKdTree.LayerPolygonoKdTreeTelemetriaContinua.Count - 1);
+        }
+
+        InvalidateDrawMapa();
+    }
+}
