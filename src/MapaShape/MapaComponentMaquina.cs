@@ -3,38 +3,19 @@ using System.Runtime.CompilerServices;
 using Solribex.Apresentacao.Graficos.MapaShape;
 using Solribex.Apresentacao.Graficos.MapaShape.Layers;
 using Solribex.Apresentacao.Graficos.MapaShape.Layers.KDTree;
-using Solribex.Apresentacao.Graficos.MapaShape.Layers.LayerBase;
 using Solribex.Apresentacao.Graficos.MapaShape.Layers.Mutables;
-using Solribex.Apresentacao.Graficos.MapaShape.Navigator;
-using Solribex.Apresentacao.Graficos.MapaShape.Painters.Mapa;
-using Solribex.Apresentacao.Graficos.MapaShape.Painters.Mapa.HostToGraphics;
-using Solribex.Apresentacao.Graficos.MapaShape.Selectors;
-using Solribex.Controls.Contracts.Presentation.Mapa;
-using Solribex.Graphics.Navigator;
 using Solribex.Drawing.Application;
 using Solribex.Drawing.Application.Screens.SinglePrecision;
 using Solribex.Mathematics;
 using Solribex.Mathematics.Model.Drawing;
 using Solribex.Mathematics.Model.Geographic;
 using Solribex.Validation;
-using Solribex.Maquina.Mensagens.ModuloUsuario;
-using Solribex.Maquina.Cadastro.DominioCapacidade.Mensagens.Dispositivos;
 using Solribex.Maquina.Cadastro.DominioOperacao.Mensagens.ApontamentosAlarme;
 using Solribex.Maquina.Mensagens.ModuloOperacao.ApontamentosAlarme.Dados;
 using Solribex.Maquina.Mensagens.ModuloControlador.Sensores.Dados;
-using Solribex.Maquina.Mensagens.ModuloOperacao.PerfilOperacao.Dados;
-using Solribex.Maquina.Cadastro.DominioOperacao.Mensagens.PerfisOperacao;
-using Solribex.Maquina.Mensagens.ModuloControlador.Dispositivos.Dados;
-using SolribexMath = Solribex.Mathematics.Model.Geographic.SolribexMath;
-using GMath = Solribex.Mapas.Utilidades.Core.Math;
-using GraphicsMath = Solribex.Graphics.Core.Math;
 using Solribex.Maquina.Mensagens.ModuloControlador.DispositivosControlando.Dados;
-using Solribex.Maquina.Cadastro.DominioControlador.Mensagens.Dispositivos.DispositivosControlados;
-using Solribex.DominioCapacidade.Mensagens.Dispositivos;
 using Solribex.Dominio.Mensagens.ModuloCapacidade.Dados;
 using Solribex.Maquina.Mensagens.ModuloControlador.DispositivosAplicando.Dados;
-using Solribex.Maquina.Cadastro.DominioControlador.Mensagens.Dispositivos.DispositivosAplicados;
-using Solribex.Maquina.Mensagens.ModuloOperacao.ApontamentosAlarme.Eventos;
 using Solribex.Maquina.Mensagens.ModuloOperacao;
 
 namespace Solribex.Maquina.Cadastro.Mapas.MapaShape;
@@ -43,7 +24,7 @@ namespace Solribex.Maquina.Cadastro.Mapas.MapaShape;
 /// This class wraps the layer primitives. Every public change to a layer sets the reference
 /// position from the first available coordinate and then requests a redraw.
 /// </summary>
-public class MapaComponentMaquina : MapaComponent
+public partial class MapaComponentMaquina : MapaComponent
 {
     #region Layers
     /// <summary>
