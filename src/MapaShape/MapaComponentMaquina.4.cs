@@ -162,7 +162,8 @@ public partial class MapaComponentMaquina : MapaComponent
     }
 
     /// <summary>
-    /// Only the position and heading reach the base map, and a null vehicle is ignored.
+    /// Only the position and heading reach the base map, and the identity is indexed at the new
+    /// vehicle's slot; a null vehicle is ignored.
     /// </summary>
     public void AddVehicle(DispositivoTrabalhando vehicle)
     {
@@ -170,6 +171,7 @@ public partial class MapaComponentMaquina : MapaComponent
             return;
         
         base.AddVehicle(vehicle.Status.StatusSensorPosicao.Posicao, vehicle.Status.StatusSensorPosicao.Heading);
+        this.VehiclesIndexDictionary.Add(vehicle.Identidade, this.LayerVehicles.Vehicles.Count - 1);
     }
 
     /// <summary>
