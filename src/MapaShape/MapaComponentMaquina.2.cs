@@ -63,10 +63,10 @@ public partial class MapaComponentMaquina : MapaComponent
             return;
         }
 
-        // Each section must carry no sensor values, otherwise the operation is rejected with the
+        // Each section must carry sensor values, otherwise the operation is rejected with the
         // ColecaoValorSensor message.
         Verify.Operation(
-            colecaoTelemetriaContinuaPorSecao.Telemetrias.All(x => x.Secoes.All(y => !y.ColecaoValorSensor.Any())),
+            colecaoTelemetriaContinuaPorSecao.Telemetrias.All(x => x.Secoes.All(y => y.ColecaoValorSensor.Any())),
             Assets.Mensagens.ColecaoValorSensor);
 
 
