@@ -23,6 +23,9 @@ public static class CollectionExtensions
 
 public class MapaComponent
 {
+    /// <summary>
+    /// The screen and image devices serve only the renderer, which is a stand-in here.
+    /// </summary>
     public MapaComponent(SinglePrecisionScreenFactory screenFactory, ImageFactory imageFactory)
     {
     }
