@@ -46,8 +46,10 @@ namespace Solribex.Maquina.Cadastro.Mapas.MapaShape
             // lines up by index with its point in pontos.
             Collection<Sensors> sensors = new(apontamentoAlarmesResumido.Select(x => new Sensors(new[] { x.Valor })).ToArray());
 
-            // Only the first point can set the reference position, and only while none is set yet.
-            UpdateReferencePositionIfNull(pontos[0]);
+            // Only the first real point can set the reference position, and only while none is set
+            // yet; empty positions are skipped as in the create path.
+            if (pontos.Any(position2D => position2D != Position2D.Empty))
+                UpdateReferencePositionIfNull(pontos.First(position2D => position2D != Position2D.Empty));
 
             LayerPrimitiveKdTree.AddToLayerApontamentoAlarmeResumidoKdTreePontos(index, pontos, sensors);
 

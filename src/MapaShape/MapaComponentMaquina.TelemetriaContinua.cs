@@ -42,14 +42,14 @@ public partial class MapaComponentMaquina
         }
 
         int indiceSensorSelecionado = 0;
-        // Checking that every section has a sensor value keeps First() below from throwing.
-        if (colecaoTelemetriaContinua.Telemetrias.Any()
-            && colecaoTelemetriaContinua.Telemetrias[0].Secoes.All(x => x.ColecaoValorSensor.Any()))
+        // Stays 0 when there are no readings or no average of the first reading matches
+        // IdentidadeSensor.
+        if (colecaoTelemetriaContinua.Telemetrias.Any())
         {
-            // Unlike the other layers, the index found is that of the section whose first sensor
-            // matches, not a sensor position.
-            var lista = colecaoTelemetriaContinua.Telemetrias[0].Secoes
-                .Select((a, i) => Tuple.Create(a.ColecaoValorSensor.First(), i));
+            // The index found is the sensor's position among the averages, the values every
+            // section draws.
+            var lista = colecaoTelemetriaContinua.Telemetrias[0].MediaSensoresSecao
+                .Select((a, i) => Tuple.Create(a, i));
 
             foreach (var item in lista)
             {

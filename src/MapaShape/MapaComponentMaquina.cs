@@ -414,8 +414,8 @@ public partial class MapaComponentMaquina : MapaComponent
         // Extrai os valores dos sensores de cada alarme
         var sensoresGeometrias = new Collection<Sensors>(apontamentosAlarmes.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor))).ToArray());
 
-        // Atualiza a posição de referência se necessário
-        UpdateReferencePositionIfNull(geometrias[0]);
+        // Atualiza a posição de referência se necessário, com a primeira posição real, como na criação
+        if (geometrias.Any(x => x != Position2D.Empty)) { UpdateReferencePositionIfNull(geometrias.First(x => x != Position2D.Empty)); }
         
         // Adiciona os novos pontos ao layer
         LayerPrimitiveKdTree.AddToLayerApontamentoAlarmeKdTreePontos(indexLayer, geometrias, sensoresGeometrias);

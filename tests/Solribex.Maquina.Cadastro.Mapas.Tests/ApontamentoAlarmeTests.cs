@@ -58,6 +58,11 @@ public class ApontamentoAlarmeTests
 
         Assert.Equal(P(4), mapa.CurrentReferencePosition);
         Assert.Equal(0, mapa.LayerPrimitiveKdTree.LayerPontosKdTreeApontamentoAlarme[0].SensorIndex);
+
+        var semReferencia = NovoMapa();
+        semReferencia.CriarOuReemplazarApontamentoAlarme(new ColecaoApontamentoAlarme(Aplicando("pulverizador"), [], new IdentidadeSensor("s0"), true, NovaLegenda()));
+        semReferencia.AddToApontamentoAlarme([Alarme(Position2D.Empty, 1, 2), Alarme(P(5), 3, 4)]);
+        Assert.Equal(P(5), semReferencia.CurrentReferencePosition);
     }
 
     [Fact]

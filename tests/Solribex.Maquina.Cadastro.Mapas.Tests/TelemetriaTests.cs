@@ -207,7 +207,8 @@ public class TelemetriaTests
         mapa.ClearSpecificLayerPolygonKdTreeTelemetriaContinua(index);
         Assert.Empty(camada.Primitives);
         Assert.Throws<Exception>(() => mapa.AddToTelemetriaContinua([Continua(30, Secao(4))]));
-        mapa.CriarOuReemplazarTelemetriaContinua(colecao);
+        mapa.CriarOuReemplazarTelemetriaContinua(colecao with { Telemetrias = [Continua(10, Secao(0, new ValorSensor(S1, 2)))] });
+        Assert.Equal(1, mapa.LayerPrimitiveKdTree.LayerPolygonoKdTreeTelemetriaContinua[mapa.IndexTelemetriaContinuaDictionary[Aplicando("pulverizador")]].SensorIndex);
         mapa.ClearAllLayerPolygonKdTreeTelemetriaContinua();
         Assert.Empty(mapa.IndexTelemetriaContinuaDictionary);
         Assert.Empty(mapa.LayerPrimitiveKdTree.LayerPolygonoKdTreeTelemetriaContinua);
