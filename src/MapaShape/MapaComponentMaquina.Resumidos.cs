@@ -25,15 +25,9 @@ namespace Solribex.Maquina.Cadastro.Mapas.MapaShape
             if (apontamentoAlarmesResumido == null || apontamentoAlarmesResumido.Length == 0)
                 return;
 
-            int index;
-
             // The layer is looked up by the first record's device only, so every record in one
             // call is taken to belong to that same device.
-            if (IndexApontametoAlarmeResumidoDictionary.TryGetValue(apontamentoAlarmesResumido[0].Identidade.IdentidadeDispositivoAplicando, out var indexLocal))
-            {
-                index = indexLocal;
-            }
-            else
+            if (!IndexApontametoAlarmeResumidoDictionary.TryGetValue(apontamentoAlarmesResumido[0].Identidade.IdentidadeDispositivoAplicando, out var index))
             {
                 // Reached when no layer index is registered for the device; the records are not
                 // stored.
@@ -139,13 +133,7 @@ namespace Solribex.Maquina.Cadastro.Mapas.MapaShape
             if (telemetriasPontualResumida == null || telemetriasPontualResumida.Length == 0)
                 return;
 
-            int index;
-
-            if (IndexTelemetriaPontualResumidoDictionary.TryGetValue(telemetriasPontualResumida[0].Identidade.IdentidadeDispositivoAplicando, out var indexLocal))
-            {
-                index = indexLocal;
-            }
-            else
+            if (!IndexTelemetriaPontualResumidoDictionary.TryGetValue(telemetriasPontualResumida[0].Identidade.IdentidadeDispositivoAplicando, out var index))
             {
                 throw new Exception("The layer Telemetria Pontual Resumida from the dictionary key was not found");
             }
@@ -239,13 +227,7 @@ namespace Solribex.Maquina.Cadastro.Mapas.MapaShape
             if (telemetriaIntermitenteResumida == null || telemetriaIntermitenteResumida.Length == 0)
                 return;
 
-            int index;
-
-            if (IndexTelemetriaIntermitenteResumidoDictionary.TryGetValue(telemetriaIntermitenteResumida[0].Identidade.IdentidadeDispositivoAplicando, out var indexLocal))
-            {
-                index = indexLocal;
-            }
-            else
+            if (!IndexTelemetriaIntermitenteResumidoDictionary.TryGetValue(telemetriaIntermitenteResumida[0].Identidade.IdentidadeDispositivoAplicando, out var index))
             {
                 throw new Exception("The layer Telemetria Intermitente Resumida from the dictionary key was not found");
             }

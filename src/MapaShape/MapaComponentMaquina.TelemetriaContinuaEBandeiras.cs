@@ -23,15 +23,10 @@ public partial class MapaComponentMaquina : MapaComponent
             return;
         }
 
-        int index;
         // The layer is looked up by the device of the first item only; the whole batch is appended
         // to that device's layer.
-        if (IndexTelemetriaContinuaDictionary.TryGetValue(telemetriasContinuas[0].Identidade.IdentidadeDispositivoAplicando,
-                out var ind))
-        {
-            index = ind;
-        }
-        else
+        if (!IndexTelemetriaContinuaDictionary.TryGetValue(telemetriasContinuas[0].Identidade.IdentidadeDispositivoAplicando,
+                out var index))
         {
             // Appending requires the layer to have been created first by the create-or-replace
             // call for the same device.
@@ -42,7 +37,7 @@ public partial class MapaComponentMaquina : MapaComponent
             telemetriasContinuas.Select(x => x.Secoes.Select(y => y.Geometria).ToArray()).ToArray());
         // Sensor values here come from the section averages, one Sensors per telemetry item rather
         // than one per section.
-        var pins = new Collection<Sensors>(telemetriasContinuas
+        var sensors = new Collection<Sensors>(telemetriasContinuas
             .Select(x => new Sensors(x.MediaSensoresSecao.Select(y => y.Valor))).ToArray());
         var status = new Collection<bool[]>(
             telemetriasContinuas.Select(x => x.Secoes.Select(y => y.Status).ToArray()).ToArray());
@@ -50,8 +45,7 @@ public partial class MapaComponentMaquina : MapaComponent
         // Assumes the first item has at least one section with at least one point; an empty
         // section array throws here.
         UpdateReferencePositionIfNull(geometrias[0][0].GeoPolyLine2D.Points[0]);
-        LayerPrimitiveKdTree.AddToLayerKdTreePolygonosTelemetria(index, geometrias, pins, status
-        );
+        LayerPrimitiveKdTree.AddToLayerKdTreePolygonosTelemetria(index, geometrias, sensors, status);
 
         InvalidateDrawMapa(false);
     }
@@ -72,7 +66,7 @@ public partial class MapaComponentMaquina : MapaComponent
 
         var geometrias = new Collection<GeoPolygon2D[]>(colecaoTelemetriaContinuaPorSecao.Telemetrias
             .Select(t => t.Secoes.Select(y => y.Geometria).ToArray()).ToArray());
-        var pins = new Collection<Sensors[]>(colecaoTelemetriaContinuaPorSecao.Telemetrias
+        var sensors = new Collection<Sensors[]>(colecaoTelemetriaContinuaPorSecao.Telemetrias
             .Select(x => x.Secoes.Select(y => new Sensors(y.ColecaoValorSensor.Select(z => z.Valor)))
                 .ToArray()).ToArray());
         var status = new Collection<bool[]>(colecaoTelemetriaContinuaPorSecao.Telemetrias
@@ -120,7 +114,7 @@ public partial class MapaComponentMaquina : MapaComponent
         // otherwise it replaces the layer at the stored index.
         var indexDictionary =
             IndexTelemetriaContinuaDictionary.GetValueOrDefault(colecaoTelemetriaContinuaPorSecao.Identidade, -1);
-        LayerPrimitiveKdTree.CriarLayerTelemetriaPolygonosSecaoKdTree(geometrias, pins, status,
+        LayerPrimitiveKdTree.CriarLayerTelemetriaPolygonosSecaoKdTree(geometrias, sensors, status,
             colecaoTelemetriaContinuaPorSecao.Visivel, indexSelecionado, colecaoTelemetriaContinuaPorSecao.Legenda,
             indexDictionary);
         // A new layer is appended, so its index is the last slot of the layer list; storing Count
@@ -141,16 +135,11 @@ public partial class MapaComponentMaquina : MapaComponent
             return;
         }
 
-        int index;
         // Same lookup as the non-section append: the first item's device selects the layer, and a
         // missing layer throws.
-        if (IndexTelemetriaContinuaDictionary.TryGetValue(
+        if (!IndexTelemetriaContinuaDictionary.TryGetValue(
                 telemetriasContinuas[0].Identidade.IdentidadeDispositivoAplicando,
-                out var ind))
-        {
-            index = ind;
-        }
-        else
+                out var index))
         {
             throw new Exception("The layer Telemetria Continua from the dictionary key was not found");
         }
@@ -159,7 +148,7 @@ public partial class MapaComponentMaquina : MapaComponent
             telemetriasContinuas.Select(x => x.Secoes.Select(y => y.Geometria).ToArray()).ToArray());
         // Unlike the averaged append, each section keeps its own sensor values, giving one Sensors
         // per section.
-        var pins = new Collection<Sensors[]>(telemetriasContinuas
+        var sensors = new Collection<Sensors[]>(telemetriasContinuas
             .Select(x => x.Secoes.Select(y => new Sensors(y.ColecaoValorSensor.Select(z => z.Valor)))
                 .ToArray()).ToArray());
         var status = new Collection<bool[]>(
@@ -167,8 +156,7 @@ public partial class MapaComponentMaquina : MapaComponent
 
         // Assumes the first item has a section with at least one point.
         UpdateReferencePositionIfNull(geometrias[0][0].GeoPolyLine2D.Points[0]);
-        LayerPrimitiveKdTree.AddToLayerKdTreePolygonosTelemetriaSecao(index, geometrias, pins, status
-        );
+        LayerPrimitiveKdTree.AddToLayerKdTreePolygonosTelemetriaSecao(index, geometrias, sensors, status);
 
         InvalidateDrawMapa(false);
     }
@@ -219,16 +207,13 @@ public partial class MapaComponentMaquina : MapaComponent
 
         var apontamentos = colecaoApontamentoAlarmeResumido.Alarmes.Select(x => x.Geometria).ToCollection();
 
-        var Mmlegenda = colecaoApontamentoAlarmeResumido.Alarmes.Select(x => x.MensagemLegenda).ToCollection();
+        var mensagensLegenda = colecaoApontamentoAlarmeResumido.Alarmes.Select(x => x.MensagemLegenda).ToCollection();
 
         // Empty positions are ignored when choosing the reference point, so a collection made only
         // of empty positions leaves the reference unchanged.
         if (apontamentos.Count > 0 && apontamentos.Any(position2D => position2D != Position2D.Empty))
         {
-            var apontamentoAlarmeResumido =
-                apontamentos.First(position2D => position2D != Position2D.Empty);
-
-            UpdateReferencePositionIfNull(apontamentoAlarmeResumido);
+            UpdateReferencePositionIfNull(apontamentos.First(position2D => position2D != Position2D.Empty));
 
             // Without a reference position the points cannot be placed, so the layer is neither
             // created nor replaced.
@@ -246,7 +231,7 @@ public partial class MapaComponentMaquina : MapaComponent
 
         LayerPrimitiveKdTree.CriarLayerPontosKdTree(
             apontamentos,
-                Mmlegenda,
+                mensagensLegenda,
             true, index, colecaoApontamentoAlarmeResumido.Visivel, 0, legenda: colecaoApontamentoAlarmeResumido.Legenda,
             tipoPonto: TipoPonto.Bandeira);
         // The new layer is assumed to be appended last, so Count - 1 is its index.
