@@ -18,24 +18,24 @@ public partial class MapaComponentMaquina
     {
         if (colecaoTelemetriaContinua?.Telemetrias is null) return;
 
-        Collection<GeoPolygon2D[]> telemetrias = new([.. colecaoTelemetriaContinua.Telemetrias
+        Collection<GeoPolygon2D[]> geometrias = new([.. colecaoTelemetriaContinua.Telemetrias
             .Select(t => t.Secoes.Select(y => y.Geometria).ToArray())]);
 
         // Every section of a reading gets the same averages from MediaSensoresSecao, so values
         // differ per reading and not per section.
-        Collection<Sensors[]> value = new([.. colecaoTelemetriaContinua.Telemetrias
+        Collection<Sensors[]> sensors = new([.. colecaoTelemetriaContinua.Telemetrias
             .Select(x => x.Secoes.Select(_ => new Sensors(x.MediaSensoresSecao.Select(z => z.Valor))).ToArray())]);
 
         Collection<bool[]> status = new([.. colecaoTelemetriaContinua.Telemetrias
             .Select(x => x.Secoes.Select(y => y.Status).ToArray())]);
 
-        if (telemetrias.Count > 0)
+        if (geometrias.Count > 0)
         {
             // A first reading with no sections skips setting the reference position, and drawing
             // still goes ahead.
-            if (telemetrias[0].Length != 0)
+            if (geometrias[0].Length != 0)
             {
-                UpdateReferencePositionIfNull(telemetrias[0][0].GeoPolyLine2D.Points[0]);
+                UpdateReferencePositionIfNull(geometrias[0][0].GeoPolyLine2D.Points[0]);
 
                 if (CurrentReferencePosition == null) return;
             }
@@ -60,19 +60,19 @@ public partial class MapaComponentMaquina
             }
         }
 
-        int indDispositivoAplicando = IndexTelemetriaContinuaDictionary.GetValueOrDefault(colecaoTelemetriaContinua.Identidade, -1);
+        int indexLayer = IndexTelemetriaContinuaDictionary.GetValueOrDefault(colecaoTelemetriaContinua.Identidade, -1);
 
         LayerPrimitiveKdTree.CriarLayerTelemetriaPolygonosKdTree
         (
-            telemetrias, value, status,
+            geometrias, sensors, status,
             colecaoTelemetriaContinua.Visivel,
             indiceSensorSelecionado,
             colecaoTelemetriaContinua.Legenda,
-            indDispositivoAplicando
+            indexLayer
         );
 
         // New layers are registered at Count - 1 of the polygon layer list.
-        if (indDispositivoAplicando < 0)
+        if (indexLayer < 0)
         {
             IndexTelemetriaContinuaDictionary
             .Add(

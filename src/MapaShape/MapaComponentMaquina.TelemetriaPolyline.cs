@@ -17,16 +17,16 @@ public partial class MapaComponentMaquina
     {
         if (colecaoTelemetriaIntermitente?.Telemetrias is null) return;
 
-        Collection<GeoPolyLine2D> telemetrias = new(
+        Collection<GeoPolyLine2D> geometrias = new(
             [.. colecaoTelemetriaIntermitente.Telemetrias.Select(t => t.Geometria.ToPolyline())]);
 
-        Collection<Sensors> value = new([.. colecaoTelemetriaIntermitente.Telemetrias.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor)))]);
+        Collection<Sensors> sensors = new([.. colecaoTelemetriaIntermitente.Telemetrias.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor)))]);
 
-        if (telemetrias.Count > 0)
+        if (geometrias.Count > 0)
         {
             // Uses the first vertex of the first polyline; an empty polyline would fail at this
             // index.
-            UpdateReferencePositionIfNull(telemetrias[0][0]);
+            UpdateReferencePositionIfNull(geometrias[0][0]);
             if (CurrentReferencePosition == null) return;
         }
 
@@ -47,12 +47,12 @@ public partial class MapaComponentMaquina
         }
 
         // -1 means this device has no polyline layer yet.
-        int indDispositivoAplicando = IndexTelemetriaIntermitenteDictionary.GetValueOrDefault(colecaoTelemetriaIntermitente.Identidade, -1);
+        int indexLayer = IndexTelemetriaIntermitenteDictionary.GetValueOrDefault(colecaoTelemetriaIntermitente.Identidade, -1);
 
         LayerPrimitiveKdTree.CriarLayerPolyLineKdTree
         (
-            telemetrias, value, true,
-            indDispositivoAplicando,
+            geometrias, sensors, true,
+            indexLayer,
             colecaoTelemetriaIntermitente.Visivel,
             indiceSensorSelecionado,
             colecaoTelemetriaIntermitente.Legenda,
@@ -60,7 +60,7 @@ public partial class MapaComponentMaquina
         );
 
         // Only new layers are registered, and their index is the last position in the layer list.
-        if (indDispositivoAplicando < 0) IndexTelemetriaIntermitenteDictionary
+        if (indexLayer < 0) IndexTelemetriaIntermitenteDictionary
                 .Add(
                     colecaoTelemetriaIntermitente.Identidade,
                     LayerPrimitiveKdTree.LayerPolyLineKdTreeTelemetriaIntermitente.Count - 1);
@@ -76,20 +76,20 @@ public partial class MapaComponentMaquina
         // A device that never had a layer created throws; the whole batch is keyed by the first
         // element's device.
         if (!IndexTelemetriaIntermitenteDictionary
-            .TryGetValue(telemetriasIntermitente[0].Identidade.IdentidadeDispositivoAplicando, out var indDispositivoAplicando))
+            .TryGetValue(telemetriasIntermitente[0].Identidade.IdentidadeDispositivoAplicando, out var indexLayer))
         {
             throw new Exception("The layer Telemetria Intermitente from the dictionary key was not found");
         }
 
-        Collection<GeoPolyLine2D> telemetrias = new(
+        Collection<GeoPolyLine2D> geometrias = new(
             [.. telemetriasIntermitente.Select(t => t.Geometria.ToPolyline())]);
 
-        Collection<Sensors> value = new([.. telemetriasIntermitente.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor)))]);
+        Collection<Sensors> sensors = new([.. telemetriasIntermitente.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor)))]);
 
         // Index 0 exists because empty arrays return early, but a polyline with no points would
         // fail.
-        UpdateReferencePositionIfNull(telemetrias[0][0]);
-        LayerPrimitiveKdTree.AddToLayerTelemetriaPolylineKdTree(indDispositivoAplicando, telemetrias, value);
+        UpdateReferencePositionIfNull(geometrias[0][0]);
+        LayerPrimitiveKdTree.AddToLayerTelemetriaPolylineKdTree(indexLayer, geometrias, sensors);
 
         InvalidateDrawMapa();
     }

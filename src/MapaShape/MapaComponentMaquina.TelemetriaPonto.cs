@@ -18,15 +18,15 @@ public partial class MapaComponentMaquina
     {
         if (colecaoTelemetriasPontual?.Telemetrias is null) return;
 
-        var telemetrias = new Collection<Position2D>([.. colecaoTelemetriasPontual.Telemetrias.Select(t => t.Geometria)]);
+        var geometrias = new Collection<Position2D>([.. colecaoTelemetriasPontual.Telemetrias.Select(t => t.Geometria)]);
 
         // One Sensors per reading, in the same order as the positions, so index i of both
         // collections refers to the same reading.
-        var value = new Collection<Sensors>([.. colecaoTelemetriasPontual.Telemetrias.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor)))]);
+        var sensors = new Collection<Sensors>([.. colecaoTelemetriasPontual.Telemetrias.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor)))]);
 
-        if (telemetrias.Count > 0)
+        if (geometrias.Count > 0)
         {
-            UpdateReferencePositionIfNull(telemetrias[0]);
+            UpdateReferencePositionIfNull(geometrias[0]);
 
             // If the first position still leaves no reference position, nothing is drawn and the
             // dictionary is left unchanged.
@@ -52,12 +52,12 @@ public partial class MapaComponentMaquina
 
         // -1 marks a device without a layer yet, so a new layer is created instead of replacing
         // one.
-        var indDispositivoAplicando = IndexTelemetriaPontualDictionary.GetValueOrDefault(colecaoTelemetriasPontual.Identidade, -1);
+        var indexLayer = IndexTelemetriaPontualDictionary.GetValueOrDefault(colecaoTelemetriasPontual.Identidade, -1);
 
         LayerPrimitiveKdTree.CriarLayerPontosKdTree
         (
-            telemetrias, value, true,
-            indDispositivoAplicando,
+            geometrias, sensors, true,
+            indexLayer,
             colecaoTelemetriasPontual.Visivel,
             indiceSensorSelecionado,
             colecaoTelemetriasPontual.Legenda
@@ -65,7 +65,7 @@ public partial class MapaComponentMaquina
 
         // The new layer is taken to be the last one in the list, so its index is Count - 1 (three
         // layers give index 2).
-        if (indDispositivoAplicando < 0)
+        if (indexLayer < 0)
         {
             IndexTelemetriaPontualDictionary
             .Add(
@@ -85,19 +85,19 @@ public partial class MapaComponentMaquina
         // CriarOuReemplazarTelemetriaPontoal; only the first reading's device is looked up, so the
         // whole batch goes to that layer.
         if (!IndexTelemetriaPontualDictionary
-            .TryGetValue(telemetriasPontual[0].Identidade.IdentidadeDispositivoAplicando, out var indDispositivoAplicando))
+            .TryGetValue(telemetriasPontual[0].Identidade.IdentidadeDispositivoAplicando, out var indexLayer))
         {
             throw new Exception("The layer Telemetria Pontual from the dictionary key was not found");
         }
 
-        var telemetrias = new Collection<Position2D>([.. telemetriasPontual.Select(t => t.Geometria)]);
+        var geometrias = new Collection<Position2D>([.. telemetriasPontual.Select(t => t.Geometria)]);
 
-        var value = new Collection<Sensors>([.. telemetriasPontual.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor)))]);
+        var sensors = new Collection<Sensors>([.. telemetriasPontual.Select(x => new Sensors(x.ColecaoValorSensor.Select(y => y.Valor)))]);
 
         // The array is non-empty here, so index 0 always exists.
-        UpdateReferencePositionIfNull(telemetrias[0]);
+        UpdateReferencePositionIfNull(geometrias[0]);
 
-        LayerPrimitiveKdTree.AddToLayerTelemetriaKdTreePontos(indDispositivoAplicando, telemetrias, value);
+        LayerPrimitiveKdTree.AddToLayerTelemetriaKdTreePontos(indexLayer, geometrias, sensors);
 
         InvalidateDrawMapa();
     }
