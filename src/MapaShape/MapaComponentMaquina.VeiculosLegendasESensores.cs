@@ -25,14 +25,12 @@ public partial class MapaComponentMaquina : MapaComponent
     /// </summary>
     public void CriarOuReemplazarTelemetriaContinuaResumida(ColecaoTelemetriaContinuaResumida colecaoTelemetriasContinuaResumida)
     {
-        // --- Lógica de Filtragem ---
         // Se a coleção de entrada for nula ou não contiver dados válidos, termine o método.
         if (colecaoTelemetriasContinuaResumida?.Telemetrias == null)
         {
             return;
         }
 
-        // --- Prepara os dados para o KDTree ---
         var polygonsGeometry = new Collection<GeoPolygon2D>(
             colecaoTelemetriasContinuaResumida.Telemetrias.Select(t => t.Geometria).ToArray()
         );
@@ -45,14 +43,12 @@ public partial class MapaComponentMaquina : MapaComponent
         // Define o ponto de referência se ainda não existir
         if (polygonsGeometry.Count > 0)
         {
-            var primeiroPoligono = polygonsGeometry[0];
-            this.UpdateReferencePositionIfNull(primeiroPoligono.GeoPolyLine2D.Points[0]);
+            this.UpdateReferencePositionIfNull(polygonsGeometry[0].GeoPolyLine2D.Points[0]);
             // Once the first point has been offered as reference, a still-missing reference
             // position stops the method before any layer is built or stored.
             if (this.CurrentReferencePosition == null) return;
         }
 
-        // --- Lógica de Filtragem de Sensor ---
         int sensorIndex = 0;
         // sensorIndex stays 0 when the list is empty or no value in the first telemetry matches
         // IdentidadeSensor. The index found in the first telemetry is used for every polygon, so
@@ -76,7 +72,6 @@ public partial class MapaComponentMaquina : MapaComponent
         // builder as the slot to reuse, so -1 asks for a new layer.
         var savedIndex = IndexTelemetriaContinuaResumidoDictionary.GetValueOrDefault(colecaoTelemetriasContinuaResumida.Identidade, -1);
         
-        // --- Criação por Dicionário ---
         // 1. Reutiliza um layer existente se a identidade já existir no dicionário.
         // 2. Cria um novo layer e armazena o índice no dicionário se for a primeira vez.
         this.LayerPrimitiveKdTree.CriarLayerKdTreePolygonResumido(
@@ -108,7 +103,6 @@ public partial class MapaComponentMaquina : MapaComponent
     /// </summary>
     public void AddTelemetriaContinuaResumida(Solribex.Maquina.Mensagens.ModuloOperacao.TelemetriasContinuaResumida.Dados.TelemetriaContinuaResumidaGeometria[] telemetriaContinuaResumida)
     {
-        // --- Lógica de Filtragem ---
         if (telemetriaContinuaResumida == null || telemetriaContinuaResumida.Length == 0)
         {
             return;
@@ -122,7 +116,6 @@ public partial class MapaComponentMaquina : MapaComponent
             throw new Exception("The layer Telemetria Continua Resumida from the dictionary key was not found");
         }
         
-        // --- Prepara os dados ---
         var polygonsGeometry = new Collection<GeoPolygon2D>(
             telemetriaContinuaResumida.Select(t => new GeoPolygon2D(t.Geometria.GeoPolyLine2D)).ToArray()
         );
@@ -133,11 +126,9 @@ public partial class MapaComponentMaquina : MapaComponent
         );
         
         // Define o ponto de referência a partir do primeiro polígono
-        GeoPolygon2D primeiroPoligono = polygonsGeometry[0];
         // Unlike the create path, this does not return when the reference position stays unset.
-        this.UpdateReferencePositionIfNull(primeiroPoligono.GeoPolyLine2D.Points[0]);
+        this.UpdateReferencePositionIfNull(polygonsGeometry[0].GeoPolyLine2D.Points[0]);
 
-        // --- Delega a adição ao layer para o KDTree ---
         this.LayerPrimitiveKdTree.AddToLayerTelemetriaKdTreePolygonResumido(indexLayerContinuaResumida, polygonsGeometry, sensors);
 
         this.InvalidateDrawMapa(false);
