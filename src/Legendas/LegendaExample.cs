@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Solribex.Apresentacao.Graficos.Relatorio.Strategies;
 using Solribex.Validation;
-using IPaint = Solribex.Mathematics.Model.Drawing.Paint;
+using Paint = Solribex.Mathematics.Model.Drawing.Paint;
 namespace Solribex.Maquina.Cadastro.Mapas.Legendas;
 
 public partial class LegendaExample : Solribex.Mathematics.Model.Drawing.LegendWithPaint
@@ -52,15 +52,15 @@ public partial class LegendaExample : Solribex.Mathematics.Model.Drawing.LegendW
         return legendas.Last().Color;
     }
 
-    public IPaint GetPaint(float value)
+    public Paint GetPaint(float value)
     {
         for (var i = 0;i < levels - 1;i++)
         {
             // Same lookup as GetColor, with width 1.0 and the fill flag from construction.
             if (value < legendas[i].MaxValue)
-                return new IPaint(1.0f, legendas[i].Color, fill);
+                return new Paint(1.0f, legendas[i].Color, fill);
         }
 
-        return new IPaint(1.0f, legendas.Last().Color, fill);
+        return new Paint(1.0f, legendas.Last().Color, fill);
     }
 }

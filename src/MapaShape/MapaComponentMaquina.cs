@@ -214,7 +214,7 @@ public partial class MapaComponentMaquina : MapaComponent
         InvalidateDrawMapa();
     }
     #endregion
-    #region Layer Mutâble
+    #region Layer Mutable
     /// <summary>
     /// Creates or replaces the shape layer (points).
     /// </summary>

@@ -37,13 +37,13 @@ public class VeiculoMapa
             return new VeiculoMapa(dispositivo, controllers);
         }
         // Every controller must carry the same device identity as the first one.
-        if (controllers.Any(c => c.Identidade.IdentidadeDispositivo != controllers.ToArray()[0].Identidade.IdentidadeDispositivo))
+        if (controllers.Any(c => c.Identidade.IdentidadeDispositivo != controllers[0].Identidade.IdentidadeDispositivo))
         {
             throw new Exception("Um dos controladores enviados não tem a mesma identidade dispositivo");
         }
         // Because all controllers already agree, comparing the device against the first controller
         // is enough.
-        return !(dispositivo.Identidade != controllers.ToArray()[0].Identidade.IdentidadeDispositivo) ?
+        return dispositivo.Identidade == controllers[0].Identidade.IdentidadeDispositivo ?
             new VeiculoMapa(dispositivo, controllers) :
             throw new Exception("O dispositivo e um dos controladores não tem a mesma identidade dispositivo");
     }
