@@ -36,9 +36,9 @@ public partial class MapaComponentMaquina : MapaComponent
             // Sensor positions are taken from the first telemetry only; this assumes every
             // telemetry in the collection lists its sensors in the same order, otherwise the layer
             // would draw the wrong reading for later entries.
-            IEnumerable<Tuple<ValorSensor, int>> valoresSensoresFinais = colecaoTelemetriasIntermitenteResumida.Telemetrias[0].ColecaoValorSensor.Select((a, i) => new Tuple<ValorSensor, int>(a, i));
+            IEnumerable<Tuple<ValorSensor, int>> valoresSensores = colecaoTelemetriasIntermitenteResumida.Telemetrias[0].ColecaoValorSensor.Select((a, i) => new Tuple<ValorSensor, int>(a, i));
 
-            foreach (Tuple<ValorSensor, int> item in valoresSensoresFinais)
+            foreach (Tuple<ValorSensor, int> item in valoresSensores)
             {
                 // Only the first match counts; if the same sensor identity appears twice, the
                 // later position is never chosen.
@@ -76,11 +76,11 @@ public partial class MapaComponentMaquina : MapaComponent
             // ValorSensor when the section has none), otherwise the section averages are used.
             // Either way the position found is the index passed to the layer, so it must match the
             // order the layer draws in.
-            IEnumerable<Tuple<ValorSensor, int>> valoresSensoresFinais = colecaoTelemetriasContinua.LegendaSecao ?
+            IEnumerable<Tuple<ValorSensor, int>> valoresSensores = colecaoTelemetriasContinua.LegendaSecao ?
                 colecaoTelemetriasContinua.Telemetrias[colecaoTelemetriasContinua.Telemetrias.Count - 1].Secoes.Select((a, i) => new Tuple<ValorSensor, int>(a.ColecaoValorSensor.Any() ? a.ColecaoValorSensor.First() : new ValorSensor(), i)) :
                 colecaoTelemetriasContinua.Telemetrias[colecaoTelemetriasContinua.Telemetrias.Count - 1].MediaSensoresSecao.Select((a, i) => new Tuple<ValorSensor, int>(a, i));
 
-            foreach (Tuple<ValorSensor, int> item in valoresSensoresFinais)
+            foreach (Tuple<ValorSensor, int> item in valoresSensores)
             {
                 // A section that had no readings carries a default ValorSensor, which only matches
                 // here if IdentidadeSensor equals that default identity; its position would then
@@ -114,9 +114,9 @@ public partial class MapaComponentMaquina : MapaComponent
         {
             // As in the intermitente overload, the first telemetry fixes the sensor order, and a
             // collection with no telemetries falls back to position zero.
-            IEnumerable<Tuple<ValorSensor, int>> valoresSensoresFinais = colecaoTelemetriasContinuaResumida.Telemetrias[0].MediaSensoresSecao.Select((a, i) => new Tuple<ValorSensor, int>(a, i));
+            IEnumerable<Tuple<ValorSensor, int>> valoresSensores = colecaoTelemetriasContinuaResumida.Telemetrias[0].MediaSensoresSecao.Select((a, i) => new Tuple<ValorSensor, int>(a, i));
 
-            foreach (Tuple<ValorSensor, int> item in valoresSensoresFinais)
+            foreach (Tuple<ValorSensor, int> item in valoresSensores)
             {
                 if (item.Item1.IdentidadeSensor != colecaoTelemetriasContinuaResumida.IdentidadeSensor)
                 {
